@@ -31,6 +31,7 @@ public class platformScript : MonoBehaviour
 				print("shoot");
 				foreach (GameObject w in GameObject.FindGameObjectsWithTag("Wave"))
 				{
+					w.SendMessage("Expire");
 				}
 				// Parented two levels up, so the wave is not a child of this platform.
 				GameObject g = (GameObject)Instantiate(wave, player.transform.position, Quaternion.identity, transform.parent.parent);

@@ -200,6 +200,7 @@ namespace UnityEngine
 		internal static List<GameObject> all = new List<GameObject>();
 		internal List<Component> components = new List<Component>();
 		internal bool started, destroyed;
+		internal const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		public string tag = "Untagged";
 		public Transform transform;
 
@@ -226,7 +227,7 @@ namespace UnityEngine
 		{
 			foreach (Component c in components.ToArray())
 			{
-				MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				MethodInfo m = c.GetType().GetMethod(method, GameObject.any);
 				if (m != null)
 					m.Invoke(c, m.GetParameters().Length > 0 ? new[] { value } : null);
 			}
@@ -269,7 +270,7 @@ namespace UnityEngine
 
 		public void StartCoroutine(string method, object value)
 		{
-			IEnumerator r = (IEnumerator)GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, new[] { value });
+			IEnumerator r = (IEnumerator)GetType().GetMethod(method, GameObject.any).Invoke(this, new[] { value });
 			if (r.MoveNext())
 				Application.fresh.Add(r);
 		}

@@ -8,6 +8,8 @@ public class platformScript : MonoBehaviour
 	public Material[] mats;
 	GameObject logic;
 	bool isCheckpoint = false;
+	static bool fire;
+	static float pressed;
 	// Use this for initialization
 	void Start()
 	{
@@ -18,6 +20,14 @@ public class platformScript : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
+		// Space is read once a frame; the next physics step fires it once, else it is dropped.
+		if (Time.fixedTime > pressed)
+			fire = false;
+		if (Input.GetKeyDown(KeyCode.Space))
+		{
+			fire = true;
+			pressed = Time.fixedTime;
+		}
 	}
 	/// <summary>
 	/// Firing only works while touching a platform; the wave takes this platform's colour.
@@ -26,8 +36,9 @@ public class platformScript : MonoBehaviour
 	{
 		if (col.gameObject.CompareTag("Player"))
 		{
-			if (Input.GetKeyDown(KeyCode.Space))
+			if (fire)
 			{
+				fire = false;
 				print("shoot");
 				foreach (GameObject w in GameObject.FindGameObjectsWithTag("Wave"))
 				{

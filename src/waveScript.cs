@@ -45,8 +45,8 @@ public class waveScript : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
 	{
-		// Only a same-coloured drummer wave cancels this wave; both are destroyed.
-		if (other.gameObject.CompareTag("DrummerWave") && other.gameObject.GetComponent<waveScript>().color == color)
+		// Only a same-coloured drummer wave cancels a player wave; both are destroyed.
+		if (other.gameObject.CompareTag("DrummerWave") && gameObject.CompareTag("Wave") && other.gameObject.GetComponent<waveScript>().color == color)
 		{
 			print("boom!!!!!");
 			Destroy(other.gameObject);

@@ -33,7 +33,7 @@ public class GameTests
 	{
 		Scene.player.transform.position = new Vector3(0, 1, z);
 		Frames(1, "s");
-		Frames(1, "s", "space");
+		Frames(2, "s", "space");
 		return Tagged("Wave").Last();
 	}
 
@@ -79,6 +79,8 @@ public class GameTests
 		Assert.False(first.GetComponent<SphereCollider>().enabled);
 		Assert.True(second.GetComponent<SphereCollider>().enabled);
 		Assert.True(Tagged("DrummerWave")[0].GetComponent<SphereCollider>().enabled);
+		FireAt(19.25f);
+		Assert.Equal(3, Tagged("Wave").Length);
 	}
 
 	[Fact]
@@ -101,7 +103,9 @@ public class GameTests
 	{
 		Frames(1, "u");
 		GameObject wave = Tagged("DrummerWave")[0];
-		Frames(270);
+		Frames(1);
+		Frames(269, "u");
+		Assert.Equal(2, Tagged("DrummerWave").Length);
 		Assert.Equal(14.5f, wave.transform.localScale.x, 3);
 		Frames(20);
 		Assert.Empty(Tagged("DrummerWave"));
@@ -133,7 +137,7 @@ public class GameTests
 	[Fact]
 	public void NoFiringInTheAirAndAnExpiredWaveNeitherCancelsNorHits()
 	{
-		Frames(1, "space");
+		Frames(2, "space");
 		Assert.Empty(Tagged("Wave"));
 		GameObject expired = FireAt(20.5f);
 		FireAt(38.5f);

@@ -47,7 +47,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float deltaTime = 1f / 60;
+		public static float deltaTime = 1f / 60, fixedTime;
 	}
 
 	public static class Random
@@ -118,6 +118,7 @@ namespace UnityEngine
 		// Each collider is the box of its object's position and scale; touching counts.
 		internal static void Step()
 		{
+			Time.fixedTime += Time.deltaTime;
 			List<Collider> cs = GameObject.all.Select(g => g.GetComponent<Collider>()).Where(c => c != null && c.enabled).ToList();
 			foreach (Collider c in cs)
 			{
